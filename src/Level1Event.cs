@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members; adding it to a GameObject adds no behaviour.
+/// </summary>
+public class Level1Event : MonoBehaviour
+{
+}
