@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ButtonTexture : MonoBehaviour
+public class Button : MonoBehaviour
 {
     private Transform polySurface3; //This is the transform of the mesh that has the material
     private MeshRenderer meshRenderer;
@@ -35,6 +35,12 @@ public class ButtonTexture : MonoBehaviour
             meshRenderer.material = pressRed;
             isPressed = false;
         }
+    }
+
+    //Whether a player or past player is on the button
+    public bool pressCheck()
+    {
+        return isPressed;
     }
 
     //This function changes the button to its unpressed state
