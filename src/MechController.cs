@@ -42,6 +42,7 @@ public class MechController : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.F))
         {
             timer = 0;
+            updateIterCount(++iterNum);
         }
 
         // map toggle
