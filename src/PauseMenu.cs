@@ -99,6 +99,7 @@ public class PauseMenu : MonoBehaviour
 
     public void ExitGame()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("MainMenu");
     }
     #endregion
