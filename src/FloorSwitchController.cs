@@ -69,9 +69,10 @@ public class FloorSwitchController : MonoBehaviour
         if (col.gameObject.tag == "Player" || col.gameObject.tag == "PastPlayer")
         {
             switchMeshRenderer.material = redEmmissiveMaterial;
-            // Any tagged collider leaving turns the platform off, even if another is still on the
-            // pad.
-            platform.GetComponent<PlatformScript>().isOn = false;
+            // Any tagged collider leaving a direction pad turns the platform off, even if another
+            // is still on the pad. A toggle pad leaves it as its last entry set it.
+            if (switchType != SwitchType.toggleType)
+                platform.GetComponent<PlatformScript>().isOn = false;
             toggleValue = platform.GetComponent<PlatformScript>().isOn;
             // Send signal to platform to deactivate
         }
@@ -85,10 +86,12 @@ public class FloorSwitchController : MonoBehaviour
         if (col.gameObject.tag == "Player" || col.gameObject.tag == "PastPlayer")
         {
             switchMeshRenderer.material = greenEmmissiveMaterial;
-            // Runs every physics step for every switch type, holding isOn true while the pad is
-            // occupied.
-            toggleValue = true;
-            platform.GetComponent<PlatformScript>().isOn = toggleValue;
+            // Runs every physics step, holding isOn true while a direction pad is occupied.
+            if (switchType != SwitchType.toggleType)
+            {
+                toggleValue = true;
+                platform.GetComponent<PlatformScript>().isOn = toggleValue;
+            }
             // Direction types reapply direction and boundaries on each step the pad stays
             // occupied.
             switch (switchType)

@@ -42,6 +42,7 @@ public class Move2Voice : MonoBehaviour
     void Start()
     {
         source.PlayOneShot(move2_1);
+        subtitlesDisabled = mechController.subtitlesDisabled;
         coroutine = StartCoroutine(displaySubtitleSequence1());
         platformScript = platform.GetComponent<PlatformScript>();
     }

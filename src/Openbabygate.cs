@@ -16,6 +16,7 @@ public class Openbabygate : MonoBehaviour {
     private bool isOpened;
     private bool isClicked;
     private bool isCollided;
+    private bool isTouched;
     private AudioSource source;
     private int colcounter;
 
@@ -29,7 +30,7 @@ public class Openbabygate : MonoBehaviour {
         Doorpos = Door.transform.position;
     }
 	
-	void FixedUpdate () {
+	void Update () {
 
         if (Input.GetKeyDown("f"))
         {
@@ -58,11 +59,15 @@ public class Openbabygate : MonoBehaviour {
 
         /// <summary>
         /// Runs as a coroutine. The open flag is checked first, and only 0.1 s later is the gate
-        /// marked as touched, so FixedUpdate opens it on a later physics step.
+        /// marked as touched, so Update opens it in a later frame.
         /// </summary>
         IEnumerator OnCollisionStay(Collision col)
     {
 
+        // Each contact step of a player marks the button touched, so a close that is pending
+        // from an earlier exit is dropped when the player is back on it.
+        if (col.gameObject.name == "Player" || col.gameObject.tag == "PastPlayer")
+            isTouched = true;
         if (isOpened == false && col.gameObject.name == "Player")
         {
             yield return new WaitForSeconds(0.1f);
@@ -84,15 +89,19 @@ public class Openbabygate : MonoBehaviour {
         {
             // The gate is flagged to close only delay seconds after leaving. isClicked stays true
             // from a reset until the next open, so exits right after a reset are ignored.
+            isTouched = false;
             yield return new WaitForSeconds(delay);
-            isCollided = false;
+            if (!isTouched)
+                isCollided = false;
             colcounter--;
         }
 
         if (isOpened == true && col.gameObject.tag == "PastPlayer" && isClicked == false)
         {
+            isTouched = false;
             yield return new WaitForSeconds(delay);
-            isCollided = false;
+            if (!isTouched)
+                isCollided = false;
             colcounter--;
 
         }

@@ -23,6 +23,7 @@ public class Opendoor : MonoBehaviour {
     private bool isOpened;
     private bool isClicked;
     private bool isCollided;
+    private bool isTouched;
     private AudioSource source;
     private AudioSource doorSource;
     private int colcounter;
@@ -44,7 +45,7 @@ public class Opendoor : MonoBehaviour {
         Leftsca = Left.transform.localScale;
     }
 	
-	void FixedUpdate () {
+	void Update () {
 
         if (Input.GetKeyDown("f")) {
             Rightanim.Stop();
@@ -88,6 +89,10 @@ public class Opendoor : MonoBehaviour {
      IEnumerator OnCollisionStay(Collision col)
     { 
 
+        // Each contact step of a player marks the button touched, so a close that is pending
+        // from an earlier exit is dropped when the player is back on it.
+        if (col.gameObject.name == "Player" || col.gameObject.tag == "PastPlayer")
+            isTouched = true;
         if (isOpened == false && col.gameObject.name == "Player")
         {
             yield return new WaitForSeconds(0.1f);
@@ -106,18 +111,23 @@ public class Opendoor : MonoBehaviour {
     {
         
             // A countdown starts only for exits while open and since the last open without a
-            // reset. After delay seconds the door is flagged to close.
+            // reset. After delay seconds the door is flagged to close, unless a player is back
+            // on it.
             if (isOpened == true && col.gameObject.name == "Player" && isClicked == false)
             {
+                isTouched = false;
                 yield return new WaitForSeconds(delay);
-                isCollided = false;
+                if (!isTouched)
+                    isCollided = false;
                 colcounter--;
             }
 
         if (isOpened == true && col.gameObject.tag == "PastPlayer" && isClicked == false)
         {
+            isTouched = false;
             yield return new WaitForSeconds(delay);
-            isCollided = false;
+            if (!isTouched)
+                isCollided = false;
             colcounter--;
 
         }

@@ -73,6 +73,7 @@ public class Pad2Voice : MonoBehaviour
     void Start()
     {
         source.PlayOneShot(pad2_1);
+        subtitlesDisabled = mechController.subtitlesDisabled;
         coroutine = StartCoroutine(displaySubtitleSequence1());
     }
 

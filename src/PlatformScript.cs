@@ -64,6 +64,14 @@ public class PlatformScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (Input.GetKeyDown("f"))
+        {
+            // Bounds are not recalculated here. They stay valid because the platform goes back to
+            // the position they were built from.
+            platform.transform.position = originalPosition;
+            currentDirection = originalDirection;
+        }
+
         // Sound follows isOn alone, whether or not the platform is moving.
         if (isOn)
         {
@@ -79,14 +87,6 @@ public class PlatformScript : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (Input.GetKeyDown("f"))
-        {
-            // Bounds are not recalculated here. They stay valid because the platform goes back to
-            // the position they were built from.
-            platform.transform.position = originalPosition;
-            currentDirection = originalDirection;
-        }
-
         if (isOn)
         {
             if (currentDirection == Direction.Right)

@@ -134,6 +134,7 @@ public class Switch1Voice : MonoBehaviour
     void Start()
     {
         source.PlayOneShot(Switch1_1);
+        subtitlesDisabled = mechController.subtitlesDisabled;
         coroutine = StartCoroutine(displaySubtitleSequence1());
     }
 

@@ -47,6 +47,7 @@ public class Tutorial1Voice : MonoBehaviour
     void Start()
     {
         source.PlayOneShot(tutorial1_1);
+        subtitlesDisabled = mechController.subtitlesDisabled;
         StartCoroutine(displaySubtitleSequence());
     }
 

@@ -73,6 +73,7 @@ public class Tutorial2Voice : MonoBehaviour
 
     void Start()
     {
+        subtitlesDisabled = mechController.subtitlesDisabled;
         // The clip starts inside sequence 1. The coroutine runs up to its first wait within this
         // call, so the audio and the first subtitle begin in the same frame.
         coroutine = StartCoroutine(displaySubtitleSequence1());

@@ -32,6 +32,7 @@ public class pad1Voice : MonoBehaviour
     void Start()
     {
         source.PlayOneShot(pad1_1);
+        subtitlesDisabled = mechController.subtitlesDisabled;
         // The coroutine isn't stored, so nothing stops it; it always runs to its end.
         StartCoroutine(displaySubtitleSequence1());
     }

@@ -25,7 +25,13 @@ public class DoorTests : SceneTest
         Assert.True(animation.isPlaying);
         Assert.True(source.isPlaying);
 
+        // Back on before the delay is over: the gate stays open, with no sound.
         source.Stop();
+        Engine.Leave(player, gate.gameObject);
+        Engine.Run(0.2f);
+        Engine.Touch(player, gate.gameObject);
+        Engine.Run(0.6f);
+        Assert.False(source.isPlaying);
         Engine.Leave(player, gate.gameObject);
         Engine.Run(0.4f);
         Assert.True(gate.DoorStatus());
@@ -39,7 +45,10 @@ public class DoorTests : SceneTest
         Engine.Run(0.2f);
         Assert.True(gate.DoorStatus());
         gate.Door.transform.position = new Vector3(5, 0, 0);
-        Engine.Press("f");
+        // F in a frame too short for a physics step.
+        Engine.Hold("f");
+        Engine.Frame(0.01f);
+        Engine.Release("f");
         Assert.False(gate.DoorStatus());
         Assert.False(animation.isPlaying);
         Assert.Equal(1f, gate.Door.transform.position.x);
@@ -74,6 +83,11 @@ public class DoorTests : SceneTest
 
         doorSource.Stop();
         Engine.Leave(player, door.gameObject);
+        Engine.Run(0.2f);
+        Engine.Touch(player, door.gameObject);
+        Engine.Run(0.6f);
+        Assert.False(doorSource.isPlaying);
+        Engine.Leave(player, door.gameObject);
         Engine.Run(0.6f);
         Assert.False(door.DoorStatus());
         Assert.Equal(Color.red, door.lt.color);
@@ -85,7 +99,10 @@ public class DoorTests : SceneTest
         Assert.True(door.DoorStatus());
         door.Left.transform.position = new Vector3(-3, 0, 0);
         door.Right.transform.localScale = new Vector3(0.1f, 1, 1);
-        Engine.Press("f");
+        // F in a frame too short for a physics step.
+        Engine.Hold("f");
+        Engine.Frame(0.01f);
+        Engine.Release("f");
         Assert.False(door.DoorStatus());
         Assert.Equal(Color.red, door.lt.color);
         Assert.Equal(-1f, door.Left.transform.position.x);

@@ -61,6 +61,22 @@ public class NarrationTests : SceneTest
     }
 
     [Theory]
+    [InlineData(typeof(Tutorial1Voice))]
+    [InlineData(typeof(Tutorial2Voice))]
+    [InlineData(typeof(pad1Voice))]
+    [InlineData(typeof(Pad2Voice))]
+    [InlineData(typeof(Move2Voice))]
+    [InlineData(typeof(Switch1Voice))]
+    public void WithSubtitlesDisabledAtStartTheBackgroundStaysHidden(Type type)
+    {
+        MakeNarrator(type);
+        hud.controller.subtitlesDisabled = true;
+        Engine.Frame();
+        Assert.NotEqual("", hud.subtitle.text);
+        Assert.False(hud.subtitleBackground.activeSelf);
+    }
+
+    [Theory]
     [InlineData(typeof(Tutorial2Voice), "Just make sure to not be seen by your duckelganger!")]
     [InlineData(typeof(Pad2Voice), "While you’re waiting on your ducklegangers")]
     public void FirstFSwitchesOnceToSequenceTwo(Type type, string secondSequence)

@@ -23,7 +23,10 @@ public class PlatformTests : SceneTest
         Assert.Equal(x, platform.transform.position.x);
         Assert.False(platform.GetComponent<AudioSource>().isPlaying);
 
-        Engine.Press("f");
+        // F in a frame too short for a physics step.
+        Engine.Hold("f");
+        Engine.Frame(0.01f);
+        Engine.Release("f");
         Assert.Equal(0f, platform.transform.position.x);
         Assert.Equal(PlatformScript.Direction.Right, platform.currentDirection);
 
@@ -77,14 +80,13 @@ public class PlatformTests : SceneTest
     public void PadTurnsGreenAndHoldsThePlatformOnWhileOccupied()
     {
         PlatformScript platform = MakePlatform(PlatformScript.Direction.Right);
-        MeshRenderer light = MakePad(FloorSwitchController.SwitchType.toggleType, platform, out FloorSwitchController pad);
+        MeshRenderer light = MakePad(FloorSwitchController.SwitchType.DirectionRightType, platform, out FloorSwitchController pad);
         GameObject player = Make("Player", tag: "Player");
         Engine.Frame();
         Assert.Same(red, light.material);
 
         Engine.Touch(player, pad.gameObject, trigger: true);
         Assert.Same(green, light.material);
-        Assert.True(platform.isOn);
         Engine.Run(0.5f);
         Assert.True(platform.isOn);
         Assert.True(platform.transform.position.x > 0.9f);
@@ -104,13 +106,16 @@ public class PlatformTests : SceneTest
     public void ToggleFlipsOnEntryAndDirectionPadKeepsSettingItsDirection()
     {
         PlatformScript platform = MakePlatform(PlatformScript.Direction.Right);
-        platform.isOn = true;
         MakePad(FloorSwitchController.SwitchType.toggleType, platform, out FloorSwitchController toggle);
         GameObject past = Make("Past", tag: "PastPlayer");
         Engine.Frame();
         Engine.Touch(past, toggle.gameObject, trigger: true);
-        Assert.False(platform.isOn);
+        Engine.Run(0.2f);
         Engine.Leave(past, toggle.gameObject);
+        Assert.True(platform.isOn);
+        Engine.Touch(past, toggle.gameObject, trigger: true);
+        Engine.Run(0.2f);
+        Assert.False(platform.isOn);
 
         Engine.NewScene();
         platform = MakePlatform(PlatformScript.Direction.Right);

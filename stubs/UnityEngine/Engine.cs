@@ -38,8 +38,9 @@ namespace UnityEngine
             SceneManager.Start(name);
         }
 
-        // One frame of Time.fixedDeltaTime unscaled seconds.
-        public static void Frame()
+        // One frame of the given unscaled seconds, Time.fixedDeltaTime by default; a shorter frame
+        // may run no fixed step.
+        public static void Frame(float seconds = 0.02f)
         {
             frame++;
             List<MonoBehaviour> starting = pending.FindAll(behaviour => behaviour.gameObject.activeInHierarchy);
@@ -55,7 +56,7 @@ namespace UnityEngine
                 Send(behaviour, "Start");
             }
 
-            Time.now += Time.fixedDeltaTime * Time.timeScale;
+            Time.now += seconds * Time.timeScale;
             while (fixedTime + Time.fixedDeltaTime <= Time.now + 1e-6)
             {
                 fixedTime += Time.fixedDeltaTime;
@@ -65,7 +66,7 @@ namespace UnityEngine
                     Contact(a, b, trigger, "Stay");
             }
 
-            Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
+            Time.deltaTime = seconds * Time.timeScale;
             Broadcast("Update");
             foreach (GameObject obj in objects.ToArray())
                 if (obj.activeInHierarchy)
