@@ -46,9 +46,7 @@ public class DoorTests : SceneTest
         Assert.True(gate.DoorStatus());
         gate.Door.transform.position = new Vector3(5, 0, 0);
         // F in a frame too short for a physics step.
-        Engine.Hold("f");
-        Engine.Frame(0.01f);
-        Engine.Release("f");
+        Engine.Press("f", 0.01f);
         Assert.False(gate.DoorStatus());
         Assert.False(animation.isPlaying);
         Assert.Equal(1f, gate.Door.transform.position.x);
@@ -100,9 +98,7 @@ public class DoorTests : SceneTest
         door.Left.transform.position = new Vector3(-3, 0, 0);
         door.Right.transform.localScale = new Vector3(0.1f, 1, 1);
         // F in a frame too short for a physics step.
-        Engine.Hold("f");
-        Engine.Frame(0.01f);
-        Engine.Release("f");
+        Engine.Press("f", 0.01f);
         Assert.False(door.DoorStatus());
         Assert.Equal(Color.red, door.lt.color);
         Assert.Equal(-1f, door.Left.transform.position.x);

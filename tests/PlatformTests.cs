@@ -24,9 +24,7 @@ public class PlatformTests : SceneTest
         Assert.False(platform.GetComponent<AudioSource>().isPlaying);
 
         // F in a frame too short for a physics step.
-        Engine.Hold("f");
-        Engine.Frame(0.01f);
-        Engine.Release("f");
+        Engine.Press("f", 0.01f);
         Assert.Equal(0f, platform.transform.position.x);
         Assert.Equal(PlatformScript.Direction.Right, platform.currentDirection);
 

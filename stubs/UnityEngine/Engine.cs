@@ -86,10 +86,10 @@ namespace UnityEngine
         }
 
         // Down for one frame; keys are named as in Input.GetKeyDown(string).
-        public static void Press(string key)
+        public static void Press(string key, float seconds = 0.02f)
         {
             Hold(key);
-            Frame();
+            Frame(seconds);
             Release(key);
         }
 
