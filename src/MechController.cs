@@ -31,7 +31,6 @@ public class MechController : MonoBehaviour
     string seconds;
     void Start()
     {
-        Transform ducky = transform.Find("player");
         minimapcamera = GameObject.Find("Minimapcamera").GetComponent<Camera>();
         // Alpha 200 of 255 leaves the backdrop about 78% opaque.
         background.color = new Color32(0, 0, 0, 200);
